@@ -4,7 +4,7 @@ using LR.App;
 namespace Shell.NET.XmlQuery
 {
 	/// <summary>
-	/// Holds no state and is never created by the shown code.
+	/// Selects nodes of XML files with an XPath expression.
 	/// </summary>
 	internal class NamespaceDoc
 	{
